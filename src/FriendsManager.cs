@@ -184,6 +184,8 @@ public class FriendsManager
 			for (int i = 0; i < fbFriends.Count; i++) {
 				fbIds [i] = (fbFriends [i]).id;
 			}
+			totalFriendsLoaded = Math.Min (_currentMaxFriends, fbFriends.Count);
+			_friendsLoaded = true;
 		}
 	}
 }

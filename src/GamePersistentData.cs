@@ -422,8 +422,8 @@ public class GamePersistentData
     public int Potencia
     {
         // The cap to 100 applies on read only. After setting 130, the field keeps 130 and this
-        // getter returns 100. Subtracting 20 through the property then stores 110, which still
-        // reads as 100.
+        // getter returns 100. Subtracting 20 through the property starts from that 100 and
+        // stores 80.
         get
         {
             if (potencia >= 100)

@@ -40,17 +40,20 @@ public class RedFrenador : MonoBehaviour {
 				case NET_POS.TOP:
      				Vector3 velTop = col.GetComponent<Rigidbody>().velocity;
      				velTop.Set(ballVel.x, (GetComponentInParent<Rigidbody>().velocity).y, ballVel.z);
+     				col.GetComponent<Rigidbody>().velocity = velTop;
      				break;
 
 				case NET_POS.BACK:
 					Vector3 velBack = col.GetComponent<Rigidbody>().velocity;
 					velBack.Set(ballVel.x, ballVel.y, (GetComponentInParent<Rigidbody>().velocity).z);
+					col.GetComponent<Rigidbody>().velocity = velBack;
 					break;
 
 				case NET_POS.LEFT:
 				case NET_POS.RIGHT:
 	     			Vector3 velSide = col.GetComponent<Rigidbody>().velocity;
 	     			velSide.Set((GetComponentInParent<Rigidbody>().velocity).x, ballVel.y ,ballVel.z/2f);
+	     			col.GetComponent<Rigidbody>().velocity = velSide;
 	     			break;
 			}
 		}
