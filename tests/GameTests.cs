@@ -174,7 +174,7 @@ public class GameTests
     }
 
     [Fact]
-    public void FriendsManager_after_a_clean_start_loads_five_and_an_empty_result_keeps_the_friends()
+    public void FriendsManager_clean_start_loads_five_an_empty_result_keeps_the_friends_and_bad_input_throws()
     {
         FriendsManager friends = new FriendsManager();
         Assert.Throws<NullReferenceException>(() => friends.HasMoreFriends());
