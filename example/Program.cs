@@ -194,7 +194,7 @@ Console.WriteLine($"15 Tutorial phases: keeper {tut.goalKeeper.activeSelf}, stan
     + $"finger playing Swipe {tutObj.GetComponent<Animation>().IsPlaying("Swipe")}, text \"{tutNew.tutorialText.text}\", points {tutNew.puntos.activeSelf}, markers {tutNew.marcadoresPuntuacion.activeSelf}, "
     + $"sprite {Array.IndexOf(tut.fingerPhases, tut.finger.sprite)}, shooting position {tut.GetPosition()}");
 
-// One frame: the fire button pressed this frame, held, released, and the touch at (x, 0).
+// One frame: the fire button pressed this frame, held, released, and the pointer at (x, 0).
 static void Frame(GameObject target, bool down, bool held, bool up, float x)
 {
     Input.SetFrame("Fire1", down, held, up, new Vector2(x, 0));

@@ -32,7 +32,7 @@ public class CustomizationRotation : MonoBehaviour
         //Mouse Down
         if (Input.GetButtonDown("Fire1"))
         {
-            Vector3 input = Input.GetTouch(0).position;
+            Vector3 input = Input.mousePosition;
 
             var wayToCheck = cam.ScreenPointToRay(input);
             RaycastHit outHit;
@@ -49,7 +49,7 @@ public class CustomizationRotation : MonoBehaviour
         }
         else if (Input.GetButton("Fire1") && _rotatingChar)
         {
-            Vector3 input = Input.GetTouch(0).position;
+            Vector3 input = Input.mousePosition;
 
             var wayToCheck = cam.ScreenPointToRay(input);
             RaycastHit outHit;

@@ -32,7 +32,7 @@ public class FriendsManager
 
 	public void ParseFriends (string graphResult)
 	{
-		Dictionary<string,object> Json = JsonUtility.FromJson<Dictionary<string,object>> (graphResult);
+		Dictionary<string,object> Json = (Dictionary<string,object>)Facebook.MiniJSON.Json.Deserialize (graphResult);
 		// Throws if the "data" key is absent or is not a list; an empty list leaves fbFriends
 		// unchanged.
 		List<object> dataJson = new List<object> ((List<object>)Json ["data"]);

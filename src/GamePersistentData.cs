@@ -29,8 +29,12 @@ public class GamePersistentData
     [SerializeField]
     private int jornadasSinEventos;
 
+    /// <summary>
+    /// Unity does not serialize DateTime, so this and leaveTime are kept as DateTime.ToBinary() and
+    /// read back through their properties.
+    /// </summary>
     [SerializeField]
-    private DateTime tiempoCuentaAtras;
+    private long tiempoCuentaAtras;
 
     [SerializeField]
     private DateTime tiempoEmpiezaComprado;
@@ -184,7 +188,7 @@ public class GamePersistentData
     private bool notificationReward;
 
     [SerializeField]
-    private DateTime leaveTime;
+    private long leaveTime;
 
     public int PeloIndex
     {
@@ -225,8 +229,8 @@ public class GamePersistentData
 
     public DateTime TiempoCuentaAtras
     {
-        get { return this.tiempoCuentaAtras; }
-        set { this.tiempoCuentaAtras = value; }
+        get { return DateTime.FromBinary(this.tiempoCuentaAtras); }
+        set { this.tiempoCuentaAtras = value.ToBinary(); }
     }
 
     public DateTime TiempoEmpiezaComprado
@@ -551,7 +555,7 @@ public class GamePersistentData
 
     public DateTime LeaveTime
     {
-        get { return leaveTime; }
-        set { leaveTime = value; }
+        get { return DateTime.FromBinary(leaveTime); }
+        set { leaveTime = value.ToBinary(); }
     }
 }

@@ -33,9 +33,9 @@ public class RedFrenador : MonoBehaviour {
 	}
 
 	void OnTriggerStay(Collider col){
-		Vector3 ballVel = col.GetComponent<Rigidbody>().velocity;
-
 		if(col.CompareTag("Ball")){
+			Vector3 ballVel = col.GetComponent<Rigidbody>().velocity;
+
 			switch(netPosition){
 				case NET_POS.TOP:
      				Vector3 velTop = col.GetComponent<Rigidbody>().velocity;

@@ -21,7 +21,7 @@ public class GameTests
         DataSaver.instance.completedLevels = 0;
     }
 
-    // One frame: the fire button pressed this frame, held, released, and the touch at (x, 0).
+    // One frame: the fire button pressed this frame, held, released, and the pointer at (x, 0).
     static void Frame(GameObject target, bool down, bool held, bool up, float x)
     {
         Input.SetFrame("Fire1", down, held, up, new Vector2(x, 0));
