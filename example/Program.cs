@@ -1,6 +1,6 @@
 // The host's part: what a Unity scene and the engine loop would do for each script, and no more.
 // It creates the objects a scene would hold, sends the engine's messages through the stand-in in
-// stubs/, and prints one line a job with what the scripts computed.
+// stubs/, and prints one line a script with what it computed.
 using System;
 using System.IO;
 using System.Linq;
@@ -10,15 +10,15 @@ using UnityEngine.UI;
 
 Time.deltaTime = 0.1f;
 
-// 1. Bezier curve
+// Bezier curve
 Vector3 p0 = new Vector3(0, 0, 0), p1 = new Vector3(1, 2, 0), p2 = new Vector3(2, 0, 0);
-Console.WriteLine($"1 Bezier: point at t 0.5 {Bezier.GetPoint(p0, p1, p2, 0.5f)}, at t 1.5 {Bezier.GetPoint(p0, p1, p2, 1.5f)}; tangent at t 0 {Bezier.GetFirstDerivative(p0, p1, p2, 0f)}, at t 1.5 {Bezier.GetFirstDerivative(p0, p1, p2, 1.5f)}");
+Console.WriteLine($"Bezier: point at t 0.5 {Bezier.GetPoint(p0, p1, p2, 0.5f)}, at t 1.5 {Bezier.GetPoint(p0, p1, p2, 1.5f)}; tangent at t 0 {Bezier.GetFirstDerivative(p0, p1, p2, 0f)}, at t 1.5 {Bezier.GetFirstDerivative(p0, p1, p2, 1.5f)}");
 
-// 2. CSV sheet
+// CSV sheet
 CsvSheet sheet = new CsvSheet("nombre,club\n\"Ruiz, Ana\",Betis\n");
-Console.WriteLine($"2 CSV sheet: {sheet.Count} rows; row 2 has {sheet[1].Count} fields: [{sheet[1][0]}] [{sheet[1][1]}]");
+Console.WriteLine($"CSV sheet: {sheet.Count} rows; row 2 has {sheet[1].Count} fields: [{sheet[1][0]}] [{sheet[1][1]}]");
 
-// 3. Customization spin: the camera carries the script, the player model stands in front of it.
+// Customization spin: the camera carries the script, the player model stands in front of it.
 GameObject camObj = new GameObject("Main Camera");
 camObj.transform.position = new Vector3(0, 0, -10);
 Camera.main = camObj.AddComponent<Camera>();
@@ -39,18 +39,18 @@ for (int i = 0; i < 5; i++)
 float coasted = model.transform.eulerAngles.y;
 Frame(camObj, true, false, false, 500);
 Frame(camObj, false, true, false, 520);
-Console.WriteLine($"3 Customization spin: yaw {released} after the drag, {coasted} after coasting; a press off the model leaves it at {model.transform.eulerAngles.y}");
+Console.WriteLine($"Customization spin: yaw {released} after the drag, {coasted} after coasting; a press off the model leaves it at {model.transform.eulerAngles.y}");
 
-// 4. Fade out
+// Fade out
 GameObject fx = new GameObject("Fx");
 fx.AddComponent<MeshRenderer>().sharedMaterial = new Material();
 fx.AddComponent<FadeOut>();
 fx.SetActive(false);
 fx.SendMessage("Awake");
 fx.SetActive(true);
-Console.WriteLine($"4 Fade out: _TintColor alpha {fx.GetComponent<MeshRenderer>().sharedMaterial.GetColor("_TintColor").a:0.###}, active {fx.activeSelf}");
+Console.WriteLine($"Fade out: _TintColor alpha {fx.GetComponent<MeshRenderer>().sharedMaterial.GetColor("_TintColor").a:0.###}, active {fx.activeSelf}");
 
-// 5. Facebook friends list, with one entry without id and one picture (Luis's) that cannot be fetched
+// Facebook friends list, with one entry without id and one picture (Luis's) that cannot be fetched
 string png = Path.Combine(Path.GetTempPath(), "friend.png");
 File.WriteAllBytes(png, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAIAAAADCAAAAACcgYFdAAAADUlEQVR42mNoaGAAIwANiQMB6UHnOwAAAABJRU5ErkJggg=="));
 MonoBehaviour menu = new GameObject("FriendsMenu").AddComponent<MonoBehaviour>();
@@ -76,33 +76,33 @@ friends.GetFriendPicture(0, out Texture2D failed);
 friends.GetFriendPicture(1, out Texture2D fetched);
 string afterRemoval = $"{friends.Count()} left, {friends.GetFriendName(0)} DB id {friends.GetFriendDBID(0)} picture {failed.width}x{failed.height}, {friends.GetFriendName(1)} DB id {friends.GetFriendDBID(1)} picture {fetched.width}x{fetched.height}";
 friends.CleanFriends();
-Console.WriteLine($"5 Friends list: {names}; rounds loaded {rounds}; after Ana not found {afterRemoval}; after CleanFriends {friends.Count()} friends, {friends.CurrentLoadedFriends()} loaded");
+Console.WriteLine($"Friends list: {names}; rounds loaded {rounds}; after Ana not found {afterRemoval}; after CleanFriends {friends.Count()} friends, {friends.CurrentLoadedFriends()} loaded");
 
-// 6. Saved player data
+// Saved player data
 GamePersistentData data = new GamePersistentData();
 data.Coins = -5;
 data.XSueldo = -1.5f;
 data.Entrenador = 130;
 data.Aficion = 60;
 data.Potencia = 130;
-Console.WriteLine($"6 Saved player data: Coins {data.Coins}, XSueldo {data.XSueldo}, Entrenador {data.Entrenador}, Aficion {data.Aficion}, Liderazgo {data.Liderazgo}, Potencia {data.Potencia} (stored {data.potencia})");
+Console.WriteLine($"Saved player data: Coins {data.Coins}, XSueldo {data.XSueldo}, Entrenador {data.Entrenador}, Aficion {data.Aficion}, Liderazgo {data.Liderazgo}, Potencia {data.Potencia} (stored {data.potencia})");
 
-// 7. In-app controller
+// In-app controller
 GameObject store = new GameObject("InApp");
 store.AddComponent<InAppController>();
 store.SendMessage("Start");
-Console.WriteLine($"7 In-app controller: attached {store.GetComponent<InAppController>() != null}, started with nothing more to do");
+Console.WriteLine($"In-app controller: attached {store.GetComponent<InAppController>() != null}, started with nothing more to do");
 
-// 8. Life icon flight
+// Life icon flight
 GameObject lifeTarget = new GameObject("LivesCounter");
 lifeTarget.transform.position = new Vector3(3, 4, 0);
 GameObject life = new GameObject("Life");
 life.transform.localScale = new Vector3(2, 2, 2);
 life.AddComponent<LifeMoveToTarget>().TargetPos = lifeTarget.transform;
 life.SendMessage("Start");
-Console.WriteLine($"8 Life icon flight: position {life.transform.position}, scale {life.transform.localScale}");
+Console.WriteLine($"Life icon flight: position {life.transform.position}, scale {life.transform.localScale}");
 
-// 9. Level path line, the children added out of order
+// Level path line, the children added out of order
 GameObject levels = new GameObject("Levels");
 foreach (int n in new[] { 3, 1, 2 })
 {
@@ -114,41 +114,41 @@ GameObject path = new GameObject("Path");
 LineRenderer line = path.AddComponent<LineRenderer>();
 path.AddComponent<LineCreator>().LevelsParent = levels.transform;
 path.SendMessage("Start");
-Console.WriteLine($"9 Level path line: {string.Join(" ", Enumerable.Range(0, line.positionCount).Select(line.GetPosition))} on layer {line.sortingLayerName}, order {line.sortingOrder}");
+Console.WriteLine($"Level path line: {string.Join(" ", Enumerable.Range(0, line.positionCount).Select(line.GetPosition))} on layer {line.sortingLayerName}, order {line.sortingOrder}");
 
-// 10. Camera aim
+// Camera aim
 GameObject aimTarget = new GameObject("Ball");
 aimTarget.transform.position = new Vector3(10, 5, 0);
 GameObject aim = new GameObject("Aim");
 aim.AddComponent<LookAtEditorCamera>().t = aimTarget.transform;
 aim.SendMessage("Start");
 aim.SendMessage("Update");
-Console.WriteLine($"10 Camera aim: main camera angles {Camera.main.transform.eulerAngles}");
+Console.WriteLine($"Camera aim: main camera angles {Camera.main.transform.eulerAngles}");
 
-// 11. Menu toggle button
+// Menu toggle button
 MainButtonScript menuButton = new GameObject("MainButton").AddComponent<MainButtonScript>();
 menuButton.Items = new[] { new GameObject("Shop"), new GameObject("Options"), new GameObject("Missions") };
 menuButton.Click();
 string shown = string.Join(",", menuButton.Items.Select(item => item.activeSelf));
 menuButton.Click();
-Console.WriteLine($"11 Menu toggle button: first Click {shown}; second Click {string.Join(",", menuButton.Items.Select(item => item.activeSelf))}");
+Console.WriteLine($"Menu toggle button: first Click {shown}; second Click {string.Join(",", menuButton.Items.Select(item => item.activeSelf))}");
 
-// 12. Missions set-up
+// Missions set-up
 MissionInitializer missions = new GameObject("Missions").AddComponent<MissionInitializer>();
 missions.missions = Enumerable.Range(1, 3).Select(i => new GameObject("Mission " + i).AddComponent<SingleMissionScript>()).ToArray();
 foreach (SingleMissionScript mission in missions.missions)
     mission.gameObject.SetActive(false);
 missions.InitializeAll();
-Console.WriteLine($"12 Missions set-up: active {string.Join(",", missions.missions.Select(m => m.gameObject.activeSelf))}");
+Console.WriteLine($"Missions set-up: active {string.Join(",", missions.missions.Select(m => m.gameObject.activeSelf))}");
 
-// 13. Prefab attribute
-Console.WriteLine("13 Prefab attribute: " + string.Join("; ", new[] { typeof(Hud), typeof(BigHud), typeof(Popup) }.Select(type =>
+// Prefab attribute
+Console.WriteLine("Prefab attribute: " + string.Join("; ", new[] { typeof(Hud), typeof(BigHud), typeof(Popup) }.Select(type =>
 {
     PrefabAttribute prefab = type.GetCustomAttribute<PrefabAttribute>(true);
     return $"{type.Name} -> {prefab.Name}, persistent {prefab.Persistent}";
 })));
 
-// 14. Braking goal net: the back net under the moving goal, a ball passing through it
+// Braking goal net: the back net under the moving goal, a ball passing through it
 GameObject goal = new GameObject("Goal");
 goal.AddComponent<Rigidbody>().velocity = new Vector3(1, 1, 3);
 GameObject net = new GameObject("NetBack");
@@ -167,9 +167,9 @@ string entered = $"{ballBody.velocity} ghosts {brake.ghostColliders[0].activeSel
 net.SendMessage("OnTriggerStay", ballCollider);
 Vector3 stayed = ballBody.velocity;
 net.SendMessage("OnTriggerExit", ballCollider);
-Console.WriteLine($"14 Braking goal net: enter {entered}, stay {stayed}, exit {ballBody.velocity} ghosts {brake.ghostColliders[0].activeSelf}");
+Console.WriteLine($"Braking goal net: enter {entered}, stay {stayed}, exit {ballBody.velocity} ghosts {brake.ghostColliders[0].activeSelf}");
 
-// 15. Tutorial phases, with TutorialScriptNEW beside TutorialScript on level 1
+// Tutorial phases, with TutorialScriptNEW beside TutorialScript on level 1
 GameObject tutObj = new GameObject("Tutorial");
 tutObj.AddComponent<Animation>();
 TutorialScript tut = tutObj.AddComponent<TutorialScript>();
@@ -190,7 +190,7 @@ tutNew.marcadoresPuntuacion = new GameObject("Marcadores");
 tutNew.phases = new[] { new TutorialScript.Phase { hasWall = true, hasPoints = false, marcadoresPuntuacion = true, fingerAnimName = "Swipe", shootingPos = new Vector3(0, 0, 20), tutorialText = "Desliza para chutar" } };
 tut.EnableTut(0);
 tut.SwitchSprite(1);
-Console.WriteLine($"15 Tutorial phases: keeper {tut.goalKeeper.activeSelf}, stands {tut.gradas[0].activeSelf}, super shot {tut.superShoot.activeSelf}, buttons {tut.buttons[0].activeSelf}, wall {tut.wallParent.transform.GetChild(0).gameObject.activeSelf}, "
+Console.WriteLine($"Tutorial phases: keeper {tut.goalKeeper.activeSelf}, stands {tut.gradas[0].activeSelf}, super shot {tut.superShoot.activeSelf}, buttons {tut.buttons[0].activeSelf}, wall {tut.wallParent.transform.GetChild(0).gameObject.activeSelf}, "
     + $"finger playing Swipe {tutObj.GetComponent<Animation>().IsPlaying("Swipe")}, text \"{tutNew.tutorialText.text}\", points {tutNew.puntos.activeSelf}, markers {tutNew.marcadoresPuntuacion.activeSelf}, "
     + $"sprite {Array.IndexOf(tut.fingerPhases, tut.finger.sprite)}, shooting position {tut.GetPosition()}");
 

@@ -1,5 +1,5 @@
-// One test a job of shared/JOBS.md, set up through the stand-in as example/ does, then the rules
-// and branches those jobs rest on. The engine's state (Input, Time, Camera.main, LevelManager,
+// One test for each thing the scripts do, set up through the stand-in as example/ does, then the
+// rules and branches those rest on. The engine's state (Input, Time, Camera.main, LevelManager,
 // DataSaver) is static, so the tests run one at a time.
 using System;
 using System.Collections.Generic;
@@ -28,7 +28,7 @@ public class GameTests
         target.SendMessage("Update");
     }
 
-    // --- 1. Bezier ---
+    // --- Bezier ---
 
     [Fact]
     public void Bezier_point_clamps_t_and_tangent_does_not()
@@ -41,7 +41,7 @@ public class GameTests
         Assert.Equal(-8f, Bezier.GetFirstDerivative(p0, p1, p2, 1.5f).y, 4);
     }
 
-    // --- 2. CSV sheet ---
+    // --- CSV sheet ---
 
     [Fact]
     public void CsvSheet_gives_a_row_a_line_and_quoted_fields_keep_commas_and_quotes()
@@ -57,7 +57,7 @@ public class GameTests
         Assert.Equal(0, new CsvSheet("").Count);
     }
 
-    // --- 3. Customization spin ---
+    // --- Customization spin ---
 
     static (GameObject cam, CustomizationRotation spin, Transform model) SpinScene()
     {
@@ -107,7 +107,7 @@ public class GameTests
         Assert.Equal(0f, spin2.rotationSpeed);
     }
 
-    // --- 4. Fade out ---
+    // --- Fade out ---
 
     [Fact]
     public void FadeOut_fades_the_shared_material_and_turns_the_object_off()
@@ -123,7 +123,7 @@ public class GameTests
         Assert.False(fx.activeSelf);
     }
 
-    // --- 5. Facebook friends list ---
+    // --- Facebook friends list ---
 
     const string SevenFriends = "{\"data\":[{\"id\":\"1\",\"first_name\":\"Ana\"},{\"first_name\":\"SinId\"},{\"id\":\"2\",\"first_name\":\"Luis\"},"
         + "{\"id\":\"3\",\"first_name\":\"Marta\"},{\"id\":\"4\",\"first_name\":\"Pablo\"},{\"id\":\"5\",\"first_name\":\"Sara\"},"
@@ -189,7 +189,7 @@ public class GameTests
         Assert.Throws<KeyNotFoundException>(() => friends.ParseFriends("{}"));
     }
 
-    // --- 6. Saved player data ---
+    // --- Saved player data ---
 
     [Fact]
     public void GamePersistentData_clamps_caps_and_averages()
@@ -225,7 +225,7 @@ public class GameTests
         Assert.Throws<NullReferenceException>(() => data.Nombre = null);
     }
 
-    // --- 7. In-app controller ---
+    // --- In-app controller ---
 
     [Fact]
     public void InAppController_attaches_and_starts()
@@ -236,7 +236,7 @@ public class GameTests
         Assert.NotNull(store.GetComponent<InAppController>());
     }
 
-    // --- 8. Life icon flight ---
+    // --- Life icon flight ---
 
     [Fact]
     public void LifeMoveToTarget_reaches_the_target_at_unit_scale()
@@ -252,7 +252,7 @@ public class GameTests
         Assert.Equal(1f, life.transform.localScale.x);
     }
 
-    // --- 9. Level path line ---
+    // --- Level path line ---
 
     [Fact]
     public void LineCreator_runs_through_the_levels_in_order_on_the_UI_layer()
@@ -272,7 +272,7 @@ public class GameTests
         Assert.Equal(("UI", 4), (line.sortingLayerName, line.sortingOrder));
     }
 
-    // --- 10. Camera aim ---
+    // --- Camera aim ---
 
     [Fact]
     public void LookAtEditorCamera_turns_the_main_camera_to_t_and_stays_without_t()
@@ -290,7 +290,7 @@ public class GameTests
         Assert.Equal(45f, Camera.main.transform.eulerAngles.y, 3);
     }
 
-    // --- 11. Menu toggle button ---
+    // --- Menu toggle button ---
 
     [Fact]
     public void MainButtonScript_click_shows_every_item_and_the_next_hides_them()
@@ -304,7 +304,7 @@ public class GameTests
         Assert.All(button.Items, item => Assert.False(item.activeSelf));
     }
 
-    // --- 12. Missions set-up ---
+    // --- Missions set-up ---
 
     [Fact]
     public void MissionInitializer_sets_up_one_mission_a_frame()
@@ -320,7 +320,7 @@ public class GameTests
         Assert.All(initializer.missions, m => Assert.True(m.gameObject.activeSelf));
     }
 
-    // --- 13. Prefab attribute ---
+    // --- Prefab attribute ---
 
     [Prefab("Hud", true)]
     class Hud : MonoBehaviour { }
@@ -341,7 +341,7 @@ public class GameTests
         Assert.Equal(("Popup", false), (popup.Name, popup.Persistent));
     }
 
-    // --- 14. Braking goal net ---
+    // --- Braking goal net ---
 
     static (GameObject net, RedFrenador brake) NetScene(RedFrenador.NET_POS position)
     {
@@ -400,7 +400,7 @@ public class GameTests
         Assert.Equal(20f, player.GetComponent<Rigidbody>().velocity.z);
     }
 
-    // --- 15. Tutorial phases ---
+    // --- Tutorial phases ---
 
     static TutorialScript TutorialScene(bool withNew)
     {
