@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
 using System;
+using Facebook.MiniJSON;
 using UnityEngine;
 
 /// <summary>
@@ -32,10 +33,10 @@ public class FriendsManager
 
 	public void ParseFriends (string graphResult)
 	{
-		Dictionary<string,object> Json = (Dictionary<string,object>)Facebook.MiniJSON.Json.Deserialize (graphResult);
+		Dictionary<string,object> json = (Dictionary<string,object>)Json.Deserialize (graphResult);
 		// Throws if the "data" key is absent or is not a list; an empty list leaves fbFriends
 		// unchanged.
-		List<object> dataJson = new List<object> ((List<object>)Json ["data"]);
+		List<object> dataJson = (List<object>)json ["data"];
 		if (dataJson.Count > 0) {
 			fbFriends = new List<FriendQueryData> ();
 			for (int i = 0; i < dataJson.Count; i++) {
@@ -113,7 +114,7 @@ public class FriendsManager
 
 	public string GetFriendId (int index)
 	{
-		return (fbFriends [index]).id;
+		return fbFriends [index].id;
 	}
 
 	public IEnumerator FriendPicture (string url)
@@ -180,10 +181,6 @@ public class FriendsManager
 	internal void FillFriendList ()
 	{
 		if (fbFriends != null) {
-			string[] fbIds = new string[fbFriends.Count];
-			for (int i = 0; i < fbFriends.Count; i++) {
-				fbIds [i] = (fbFriends [i]).id;
-			}
 			totalFriendsLoaded = Math.Min (_currentMaxFriends, fbFriends.Count);
 			_friendsLoaded = true;
 		}
