@@ -27,7 +27,7 @@ public class RedFrenador : MonoBehaviour {
 				ghostColliders[i].SetActive(true);
 			}
 			// Entering halves the ball's speed, e.g. 20 becomes 10.
-			col.GetComponent<Rigidbody>().velocity = col.GetComponent<Rigidbody>().velocity / (2f);
+			col.GetComponent<Rigidbody>().velocity = col.GetComponent<Rigidbody>().velocity / 2f;
 
 		}
 	}
@@ -39,20 +39,20 @@ public class RedFrenador : MonoBehaviour {
 			switch(netPosition){
 				case NET_POS.TOP:
      				Vector3 velTop = col.GetComponent<Rigidbody>().velocity;
-     				velTop.Set(ballVel.x, (GetComponentInParent<Rigidbody>().velocity).y, ballVel.z);
+     				velTop.Set(ballVel.x, GetComponentInParent<Rigidbody>().velocity.y, ballVel.z);
      				col.GetComponent<Rigidbody>().velocity = velTop;
      				break;
 
 				case NET_POS.BACK:
 					Vector3 velBack = col.GetComponent<Rigidbody>().velocity;
-					velBack.Set(ballVel.x, ballVel.y, (GetComponentInParent<Rigidbody>().velocity).z);
+					velBack.Set(ballVel.x, ballVel.y, GetComponentInParent<Rigidbody>().velocity.z);
 					col.GetComponent<Rigidbody>().velocity = velBack;
 					break;
 
 				case NET_POS.LEFT:
 				case NET_POS.RIGHT:
 	     			Vector3 velSide = col.GetComponent<Rigidbody>().velocity;
-	     			velSide.Set((GetComponentInParent<Rigidbody>().velocity).x, ballVel.y ,ballVel.z/2f);
+	     			velSide.Set(GetComponentInParent<Rigidbody>().velocity.x, ballVel.y ,ballVel.z/2f);
 	     			col.GetComponent<Rigidbody>().velocity = velSide;
 	     			break;
 			}
@@ -67,7 +67,7 @@ public class RedFrenador : MonoBehaviour {
 
 			// Leaving divides by three, so a ball that passes in and out keeps a sixth of its
 			// entry speed, e.g. 12 becomes 2.
-			col.GetComponent<Rigidbody>().velocity = col.GetComponent<Rigidbody>().velocity / (3f);
+			col.GetComponent<Rigidbody>().velocity = col.GetComponent<Rigidbody>().velocity / 3f;
 		}
 	}
 }
