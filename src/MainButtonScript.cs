@@ -9,8 +9,6 @@ public class MainButtonScript : MonoBehaviour
     /// This is main button press method. All Action Writed here
     /// </summary>
 
-    #region Public
-
     public GameObject[] Items;
     bool IsOpen;
 
@@ -37,6 +35,5 @@ public class MainButtonScript : MonoBehaviour
             }
         }
     }
-    #endregion
     #endregion
 }
